@@ -292,8 +292,8 @@ public class GameModel
 	}
 
 	/// <summary>
-	/// Listeners run before Ammo is refilled, so during the event they still see the old ammo.
-	/// Throws if weaponType has no entry in WeaponsMaxAmmoDict.
+	/// Listeners run before Ammo is refilled and ActiveWeapon set, so during the event they still see
+	/// the old ammo and weapon. Throws if weaponType has no entry in WeaponsMaxAmmoDict.
 	/// </summary>
 	public static void CollectWeaponInvoke(WeaponTypes weaponType)
 	{
@@ -302,6 +302,7 @@ public class GameModel
 			OnCollectWeapon(weaponType);
 		}
 		Ammo = WeaponsModel.WeaponsMaxAmmoDict[weaponType];
+		ActiveWeapon = weaponType;
 	}
 
 	public static void OnHealthChangedInvoke()

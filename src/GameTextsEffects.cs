@@ -31,6 +31,8 @@ public class GameTextsEffects : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
+		_timerLastKill += Time.deltaTime;
+
 		// The K key fakes a kill for testing.
 		if (Input.GetKeyDown(KeyCode.K))
 		{

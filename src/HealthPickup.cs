@@ -36,6 +36,7 @@ public class HealthPickup : MonoBehaviour
 
 			// Heals a random amount from 0.3 to 0.8, clamped to full health.
 			GameModel.AddHealth(Random.value * 0.5f + 0.3f);
+			GameModel.OnHealthChangedInvoke();
 		}
 		if (transform.parent != null)
 		{

@@ -1,0 +1,4 @@
+public enum LevelLightingStyle
+{
+	Default
+}

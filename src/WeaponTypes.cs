@@ -1,0 +1,6 @@
+public enum WeaponTypes
+{
+	None,
+	Pistol1,
+	Pistol2
+}
