@@ -8,7 +8,19 @@ using Xunit;
 // GameModel and the engine stand-in are static.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class GameModelTests
+/// <summary>
+/// Each test starts in an empty scene and a new round.
+/// </summary>
+public class SceneTest
+{
+	public SceneTest()
+	{
+		Application.LoadLevel("Test");
+		GameModel.StartGame();
+	}
+}
+
+public class GameModelTests : SceneTest
 {
 	[Fact]
 	public void StartGameResetsTheRoundAndEventsReachListeners()
@@ -52,7 +64,6 @@ public class GameModelTests
 	[Fact]
 	public void CollectingAWeaponRefillsItsAmmoAfterTheListeners()
 	{
-		GameModel.StartGame();
 		GameModel.Ammo = 3;
 		string seen = null;
 		GameModel.OnCollectWeapon += weapon => seen = weapon + " " + GameModel.Ammo + " " + GameModel.ActiveWeapon;
@@ -67,8 +78,6 @@ public class GameModelTests
 	[Fact]
 	public void SpawnedEnemiesAreListedUntilRemovedOrDestroyed()
 	{
-		Application.LoadLevel("Test");
-		GameModel.StartGame();
 		for (int i = 0; i < 3; i++)
 		{
 			GameFactory.CreateEnemy(new Vector3(i, 0, 0));

@@ -4,19 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>
-/// Each test starts in an empty scene and a new round.
-/// </summary>
-public class SceneTest
-{
-	public SceneTest()
-	{
-		Application.LoadLevel("Test");
-		GameModel.StartGame();
-		GameModel.Ammo = 0;
-	}
-}
-
 public class HudTests : SceneTest
 {
 	[Fact]
