@@ -39,6 +39,7 @@ Animator weaponFloat = Host.Make<SetRandomWeaponAnimationTime>("FloatingWeapon")
 
 GameModel.StartGame();
 hud.View.SetGameUI();
+hud.View.UpdateTimeSurvived();
 Host.Frame(0.02f);
 Show("Round starts");
 Console.WriteLine("  sign \"" + signText.committedText + "\" turned to " + sign.transform.eulerAngles + ", weapon plays " + weaponFloat.playing + " at " + weaponFloat.normalizedTime.ToString("0.00"));
