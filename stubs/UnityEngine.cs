@@ -50,16 +50,6 @@ namespace UnityEngine
 		{
 			return !(a == b);
 		}
-
-		public override bool Equals(object other)
-		{
-			return base.Equals(other);
-		}
-
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
-		}
 	}
 
 	public class Component : Object
