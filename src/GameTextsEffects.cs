@@ -47,7 +47,7 @@ public class GameTextsEffects : MonoBehaviour
 
 	/// <summary>
 	/// The first kill with nothing on screen shows text 0 at once. Later kills within 3 s only grow
-	/// the streak. Every kill resets the gap timer.
+	/// the streak, going on from the next text after the one shown. Every kill resets the gap timer.
 	/// </summary>
 	public void OnKillEvent()
 	{
@@ -58,13 +58,14 @@ public class GameTextsEffects : MonoBehaviour
 		}
 		else if (_timerLastKill < 3.0f)
 		{
-			_killStreak++;
+			_killStreak = _killStreak == 0 ? _activeText : _killStreak + 1;
 		}
 		_timerLastKill = 0;
 	}
 
 	/// <summary>
-	/// Steps through the texts until _activeText catches up with _killStreak, then resets both.
+	/// Steps through the texts until _activeText passes _killStreak, then clears the streak; a new
+	/// streak sets _activeText back to 0.
 	/// Indices 2 and 3 both show the triple-kill text, and indices above 4 create no effect.
 	/// </summary>
 	private void ShowNextText()
@@ -96,7 +97,7 @@ public class GameTextsEffects : MonoBehaviour
 		}
 		else
 		{
-			_activeText = 0;
+			_activeText++;
 			_killStreak = 0;
 		}
 	}

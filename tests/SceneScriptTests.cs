@@ -23,16 +23,20 @@ public class SceneScriptTests : SceneTest
 		GameModel.OnKillEnemyInvoke();
 		Assert.Equal("TextGoodKill", Host.Scene.Last().name);
 		GameModel.OnKillEnemyInvoke();
-		Run(3.5f);
-		// More than 3 s after the last kill, while a text still shows: the streak does not grow.
+		Run(2.5f);
+		// While the last text of the streak shows, kills within 3 s go on to the next texts.
+		GameModel.OnKillEnemyInvoke();
+		GameModel.OnKillEnemyInvoke();
+		Run(5);
+		// 5 s after the last kill, while a text still shows: the streak does not grow.
 		GameModel.OnKillEnemyInvoke();
 		Run(8);
-		Assert.Equal(new[] { "TextGoodKill", "TextGoodKill", "TextDoubleKill" }, shown.Select(o => o.name));
+		Assert.Equal(new[] { "TextGoodKill", "TextDoubleKill", "TextTripleKill", "TextTripleKill" }, shown.Select(o => o.name));
 
 		Host.Press(KeyCode.K);
 		Run(0.5f);
 		Assert.Equal("TextGoodKill", shown.Last().name);
-		Assert.Equal(4, shown.Count);
+		Assert.Equal(5, shown.Count);
 	}
 
 	[Fact]
